@@ -160,21 +160,21 @@ namespace GarviRenEditor
                 string strType;
                 switch (memBlock)
                 {
-                    case GarviRenMemoryBlock.BootLoader: strType = "Boot Loader"; break;
-                    case GarviRenMemoryBlock.Information: strType = "Information"; break;
-                    case GarviRenMemoryBlock.Firmware: strType = "Firmware"; break;
-                    case GarviRenMemoryBlock.ResourceTable: strType = "Resource Table"; break;
+                    case GarviRenMemoryBlock.Boot: strType = "Boot Loader"; break;
+                    case GarviRenMemoryBlock.Info: strType = "Information"; break;
+                    case GarviRenMemoryBlock.Main: strType = "Firmware"; break;
+                    case GarviRenMemoryBlock.Tables: strType = "Resource Table"; break;
 
-                    case GarviRenMemoryBlock.FontR1: strType = "Font R1"; break;
-                    case GarviRenMemoryBlock.FontR2: strType = "Font R2"; break;
+                    case GarviRenMemoryBlock.Font_R1: strType = "Font R1"; break;
+                    case GarviRenMemoryBlock.Font_R2: strType = "Font R2"; break;
                     case GarviRenMemoryBlock.Effect: strType = "Effect"; break;
                     case GarviRenMemoryBlock.Image: strType = "Image"; break;
                     case GarviRenMemoryBlock.Movie: strType = "Movie"; break;
                     case GarviRenMemoryBlock.Icon: strType = "Icon"; break;
 
-                    case GarviRenMemoryBlock.FullColorImage: strType = "FullColor Image"; break;
-                    case GarviRenMemoryBlock.FullColorBackground: strType = "FullColor Background"; break;
-                    case GarviRenMemoryBlock.FullColorWatchBackground: strType = "FullColor Watch Background"; break;
+                    case GarviRenMemoryBlock.FC_Image: strType = "FullColor Image"; break;
+                    case GarviRenMemoryBlock.FC_Bkgnd: strType = "FullColor Background"; break;
+                    case GarviRenMemoryBlock.FC_Watch: strType = "FullColor Watch Background"; break;
 
                     case GarviRenMemoryBlock.Status: strType = "Status"; break;
 
@@ -202,8 +202,8 @@ namespace GarviRenEditor
         }
 
         /// <summary>
-        /// Runs on the background thread. Order per resource set: send ResourceProgram, expect
-        /// ResourceErase with a total, read progress until done, then expect ResourceProgram with a
+        /// Runs on the background thread. Order per resource set: send ResourceWriteBlock, expect
+        /// ResourceEraseBlock with a total, read progress until done, then expect ResourceWriteBlock with a
         /// write total, read progress until done. Any unexpected reply stops the whole loop with
         /// break, not just the current set.
         /// </summary>
@@ -230,11 +230,11 @@ namespace GarviRenEditor
                 if (this.packet.IsOpen == false) { return; }
 
                 // Ping
-                this.packet.SendPacket(Command.PingStart, null);
+                this.packet.SendPacket(Command.UpdateMode, null);
                 pkData = this.packet.ReadPacket(this.ReadTimeout);
 
                 // GetVersion
-                this.packet.SendPacket(Command.GetVersion, null);
+                this.packet.SendPacket(Command.VersionInfo, null);
                 pkData = this.packet.ReadPacket(this.ReadTimeout);
 
                 // Display Version Infomation
@@ -261,13 +261,13 @@ namespace GarviRenEditor
                     lData.Add((byte)frm.ResourceBlock);
                     lData.AddRange(frm.GetArchive(false));
 
-                    this.packet.SendPacket(Command.ResourceProgram, lData.ToArray());
+                    this.packet.SendPacket(Command.ResourceWriteBlock, lData.ToArray());
 
                     // Response erase
                     pkData = this.packet.ReadPacket(this.ReadTimeout);
 
                     // OK, resource erase start
-                    if (pkData.Command != Command.ResourceErase) { break; }
+                    if (pkData.Command != Command.ResourceEraseBlock) { break; }
                     // The total is read as a 16-bit value starting at byte 1 of the reply data, so
                     // it ranges up to 32767 and can be negative; a negative or zero total skips
                     // the progress loop.
@@ -276,12 +276,12 @@ namespace GarviRenEditor
                     // Update progress until complete
                     nCount = 0;
                     // Exits only once the device reports Current at or above the total; replies
-                    // other than ProgressNotify leave nCount unchanged and just read again,
+                    // other than Progress leave nCount unchanged and just read again,
                     // bounded by the read timeout.
                     while (nCount < nMaximum)
                     {
                         pkData = this.packet.ReadPacket(this.ReadTimeout);
-                        if (pkData.Command == Command.ProgressNotify)
+                        if (pkData.Command == Command.Progress)
                         {
                             progress = JalvaVia.Convert.ByteToStruct<ProgressData>(pkData.Data);
                             nCount = progress.Current;
@@ -294,7 +294,7 @@ namespace GarviRenEditor
                     pkData = this.packet.ReadPacket(this.ReadTimeout);
 
                     // OK, resource write start
-                    if (pkData.Command != Command.ResourceProgram) { break; }
+                    if (pkData.Command != Command.ResourceWriteBlock) { break; }
                     nMaximum = BitConverter.ToInt16(pkData.Data, 1);
 
                     // Resource not found
@@ -305,7 +305,7 @@ namespace GarviRenEditor
                     while (nCount < nMaximum)
                     {
                         pkData = this.packet.ReadPacket(this.ReadTimeout);
-                        if (pkData.Command == Command.ProgressNotify)
+                        if (pkData.Command == Command.Progress)
                         {
                             progress = JalvaVia.Convert.ByteToStruct<ProgressData>(pkData.Data);
                             nCount = progress.Current;
@@ -320,7 +320,7 @@ namespace GarviRenEditor
                 } // End foreach
 
                 // Ping end
-                this.packet.SendPacket(Command.PingEnd, null);
+                this.packet.SendPacket(Command.UpdateExit, null);
 
                 // Wait for Saved
                 pkData = this.packet.ReadPacket(this.ReadTimeout);

@@ -141,7 +141,7 @@ int GdipBitmapLockBits(void *bitmap, const void *rect, unsigned int flags, int f
 		return status;
 
 	stride = (data->Width * 2 + 3) & ~3;
-	buffer = malloc((size_t)stride * data->Height + 1);
+	buffer = calloc((size_t)stride * data->Height + 1, 1);
 	for (y = 0; y < (int)data->Height; y++) {
 		uint8_t *src = (uint8_t *)data->Scan0 + (size_t)y * data->Stride;
 		uint16_t *row = (uint16_t *)((uint8_t *)buffer + (size_t)y * stride);
