@@ -38,6 +38,8 @@ namespace GarviRenEditor
 				frm.DefaultResource = File.ReadAllBytes(strFile);
 			}
 
+			// Its ribbon bars go with it
+			frm.FormClosed += delegate { pnRibbon.Controls.Remove(frm.rtResMerge); };
 			frm.MdiParent = this;
 			frm.WindowState = FormWindowState.Maximized;
 			frm.Show();
