@@ -119,6 +119,21 @@ namespace JalvaVia.Ports
                 packetPort.Open();
                 packetState = States.Start;
                 packetTimeout = DateTime.Now;
+
+                // Mono's SerialPort never raises DataReceived, so there a loop calls the handler
+                // while the port stays open.
+                if (Type.GetType("Mono.Runtime") != null)
+                    new Thread(() => {
+                        try
+                        {
+                            while (packetPort.IsOpen)
+                            {
+                                Packet_DataReceived(packetPort, null);
+                                Thread.Sleep(1);
+                            }
+                        }
+                        catch (Exception) { }
+                    }) { IsBackground = true }.Start();
             }
             catch (Exception ex)
             {
