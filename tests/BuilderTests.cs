@@ -79,13 +79,13 @@ namespace GarviRenEditor.Tests
                 Assert.False(child.PreviewBar.Visible);
 
                 Click(child.bnDeselect);
-                Assert.Equal(0, child.lvResource.CheckedItems.Count);
+                Assert.Empty(child.lvResource.CheckedItems);
                 Click(child.bnSelectAll);
                 Assert.Equal(2, child.lvResource.CheckedItems.Count);
 
                 child.lvResource.Items[0].Checked = false;
                 Click(child.bnResDel);
-                Assert.Equal(1, child.lvResource.Items.Count);
+                Assert.Single(child.lvResource.Items);
                 Assert.Null(child.binViewer.BinaryBitmap);
             }
         }

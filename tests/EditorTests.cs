@@ -33,7 +33,7 @@ namespace GarviRenEditor.Tests
             return image;
         }
 
-        public static void PumpUntil(Func<bool> done)
+        internal static void PumpUntil(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(10);
             while (!done() && DateTime.Now < end)

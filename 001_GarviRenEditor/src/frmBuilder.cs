@@ -71,7 +71,16 @@ namespace GarviRenEditor
 				}
 			}
 
-			this.packet.PortName = cbPort.Text;
+			try
+			{
+				this.packet.PortName = cbPort.Text;
+			}
+			catch (ArgumentException)
+			{
+				MessageBox.Show("Choose or type the serial port.", "Resource Update", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				return;
+			}
+
 			using (frmSendData dlg = new frmSendData(forms.ToArray(), ref this.packet))
 			{
 				dlg.ShowDialog(this);
