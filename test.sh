@@ -4,4 +4,4 @@ set -e
 cd "$(dirname "$0")"
 ./build.sh
 export MONO_CONFIG=$PWD/bin/mono.config
-xvfb-run -a env LD_PRELOAD=$PWD/bin/libptymodem.so mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe tests/bin/Release/net48/Tests.dll -noappdomain
+xvfb-run -a env LD_PRELOAD=$PWD/bin/libptymodem.so mono ${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe tests/bin/Release/net48/Tests.dll -noappdomain
