@@ -69,7 +69,7 @@ namespace DevComponents.DotNetBar
 
 	public class ButtonItem : BaseItem
 	{
-		public ButtonItem() : base(new Button { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink })
+		public ButtonItem() : base(new Button { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Margin = new Padding(1) })
 		{
 			View.Click += OnClick;
 		}
