@@ -126,7 +126,7 @@ int GdipCloneBitmapAreaI(int x, int y, int width, int height, int format, void *
 int GdipBitmapLockBits(void *bitmap, const void *rect, unsigned int flags, int format, BitmapData *data)
 {
 	int (*lockbits)(void *, const void *, unsigned int, int, BitmapData *) = real("GdipBitmapLockBits");
-	int status, x, y, stride, write;
+	int status, x, y, stride, mine, write;
 	uint16_t *buffer;
 	Entry *e;
 
@@ -134,8 +134,9 @@ int GdipBitmapLockBits(void *bitmap, const void *rect, unsigned int flags, int f
 		return lockbits(bitmap, rect, flags, format, data);
 
 	/* A bitmap that is not 565 (an indexed GIF frame) is only read, as 32bpp */
-	write = is565(bitmap) && (flags & LOCK_WRITE);
-	status = is565(bitmap) ? lockbits(bitmap, rect, flags, RGB32, data)
+	mine = is565(bitmap);
+	write = mine && (flags & LOCK_WRITE);
+	status = mine ? lockbits(bitmap, rect, flags, RGB32, data)
 		: lockbits(bitmap, rect, LOCK_READ, ARGB32, data);
 	if (status != 0)
 		return status;
