@@ -63,7 +63,7 @@ namespace JalvaVia
 
         public static byte[] Decompress(byte[] data, int index, int length)
         {
-            using (GZipStream gzip = new GZipStream(new MemoryStream(data, index, length), CompressionMode.Decompress))
+            using (GZipStream gzip = new GZipStream(new MemoryStream(data, index, Math.Min(length, data.Length - index)), CompressionMode.Decompress))
             using (MemoryStream output = new MemoryStream())
             {
                 gzip.CopyTo(output);
