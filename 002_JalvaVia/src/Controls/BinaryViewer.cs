@@ -311,9 +311,9 @@ namespace JalvaVia.Controls
 			{
 				if (e.Delta < 0)
 				{
-					// The bound is checked before stepping by zoom_tick; from 100 the steps reach
-					// 800 exactly.
-					if (zoom > zoomMin)
+					// A step that would go below zoomMin is not taken; from 100 the steps end at 20
+					// and, upwards, reach 800 exactly.
+					if (zoom - zoom_tick >= zoomMin)
 						zoom -= zoom_tick;
 				}
 				else if (zoom < zoomMax)
