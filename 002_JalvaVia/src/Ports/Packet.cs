@@ -159,7 +159,8 @@ namespace JalvaVia.Ports
                 packetPort.Close();
                 sendBuffer.Clear();
                 packetData.Clear();
-                packetQueue.Clear();
+                lock (readLock)
+                    packetQueue.Clear();
             }
             catch (Exception) { }
         }
@@ -248,7 +249,8 @@ namespace JalvaVia.Ports
                                 }
                                 else
                                 {
-                                    packetQueue.Enqueue(new PacketData((Command)packetCommand, packetData.ToArray()));
+                                    lock (readLock)
+                                        packetQueue.Enqueue(new PacketData((Command)packetCommand, packetData.ToArray()));
                                 }
                             }
                             packetState = States.Start;
@@ -384,8 +386,9 @@ namespace JalvaVia.Ports
             {
                 // Busy-polls the queue with no sleep; it is only ever filled when no
                 // PacketReceived handler is attached.
-                if (packetQueue.Count > 0)
-                    bDone = true;
+                lock (readLock)
+                    if (packetQueue.Count > 0)
+                        bDone = true;
 
                 if ((DateTime.Now - StartTime).TotalMilliseconds >= timeout)
                 {
@@ -395,7 +398,8 @@ namespace JalvaVia.Ports
                 }
             } while (bDone == false);
 
-            return packetQueue.Dequeue();
+            lock (readLock)
+                return packetQueue.Dequeue();
         }
 
         public void Flush()
