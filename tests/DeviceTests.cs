@@ -28,6 +28,8 @@ namespace GarviRenEditor.Tests
 
             public void Dispose()
             {
+                if (socat.HasExited)
+                    return;
                 socat.Kill();
                 socat.WaitForExit();
             }
@@ -90,6 +92,10 @@ namespace GarviRenEditor.Tests
                     Assert.Equal(Command.VersionInfo, received.Command);
                     Assert.Equal(new byte[] { 0x42 }, received.Data);
                     Assert.Throws<TimeoutException>(() => packet.ReadPacket(300));
+
+                    far.Dispose();
+                    pty.Dispose();
+                    Assert.False(packet.SendPacket(Command.UpdateExit));
                 }
                 finally
                 {

@@ -320,27 +320,36 @@ namespace JalvaVia.Ports
                         SendDataLendth = sendData.Length;
 
                         _thdWrite = new Thread(() => {
-                            while (SendDataIndex < SendDataLendth)
+                            try
                             {
-                                // Writes in chunks no larger than the port buffer, so progress can
-                                // be reported between chunks.
-                                var writeByte = Math.Min(sendData.Length - SendDataIndex, packetPort.WriteBufferSize);
-                                packetPort.Write(sendData, SendDataIndex, writeByte);
-                                SendDataIndex += writeByte;
-
-                                if (SendUpdate != null)
+                                while (SendDataIndex < SendDataLendth)
                                 {
-                                    // Progress is a whole-number percent, and the event fires only
-                                    // when it changes, e.g. 512 of 1024 bytes gives 50.
-                                    SendProgress = SendDataIndex * 100 / sendData.Length;
-                                    if (progress != SendProgress)
-                                    {
-                                        progress = SendProgress;
-                                        SendUpdate.Invoke(this, new EventArgs());
-                                    }
-                                }
+                                    // Writes in chunks no larger than the port buffer, so progress can
+                                    // be reported between chunks.
+                                    var writeByte = Math.Min(sendData.Length - SendDataIndex, packetPort.WriteBufferSize);
+                                    packetPort.Write(sendData, SendDataIndex, writeByte);
+                                    SendDataIndex += writeByte;
 
-                                Thread.Sleep(0);
+                                    if (SendUpdate != null)
+                                    {
+                                        // Progress is a whole-number percent, and the event fires only
+                                        // when it changes, e.g. 512 of 1024 bytes gives 50.
+                                        SendProgress = SendDataIndex * 100 / sendData.Length;
+                                        if (progress != SendProgress)
+                                        {
+                                            progress = SendProgress;
+                                            SendUpdate.Invoke(this, new EventArgs());
+                                        }
+                                    }
+
+                                    Thread.Sleep(0);
+                                }
+                            }
+                            catch (Exception)
+                            {
+                                // A failed write, for example on a lost port, fails the send
+                                // instead of ending the process.
+                                bResult = false;
                             }
                             return;
                         });
