@@ -366,7 +366,7 @@ namespace JalvaVia.Resource
                 else
                 {
                     // Prepare for multi frames
-                    MultiFrame(Height);
+                    if (!MultiFrame(Height)) return false;
                 }
                     
                 // Whether to compress
@@ -384,10 +384,9 @@ namespace JalvaVia.Resource
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { return false; }
 
-            // Errors are swallowed, so true comes back even when the header or data could not be
-            // read.
+            // False comes back when the header or data could not be read.
             return true;
         }
 
