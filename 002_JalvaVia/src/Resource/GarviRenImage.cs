@@ -261,21 +261,24 @@ namespace JalvaVia.Resource
                 if (!File.Exists(filename))
                     throw new FileNotFoundException();
 
-                Bitmap bitmap = new Bitmap(filename, true);
-                if (bitmap == null)
-                    return false;
-
-                bitmap.Tag = Path.GetFileNameWithoutExtension(filename);
-
-                // The choice between single and multi-frame loading goes by extension only; a
-                // non-.gif file always loads as one frame.
-                if (Path.GetExtension(filename).ToLowerInvariant() != ".gif")
+                // Disposed once read: the frames and data are copies of its pixels.
+                using (Bitmap bitmap = new Bitmap(filename, true))
                 {
-                    OpenBitmap(bitmap);
-                }
-                else
-                {
-                    if (!OpenGIF(bitmap)) return false;
+                    if (bitmap == null)
+                        return false;
+
+                    bitmap.Tag = Path.GetFileNameWithoutExtension(filename);
+
+                    // The choice between single and multi-frame loading goes by extension only; a
+                    // non-.gif file always loads as one frame.
+                    if (Path.GetExtension(filename).ToLowerInvariant() != ".gif")
+                    {
+                        OpenBitmap(bitmap);
+                    }
+                    else
+                    {
+                        if (!OpenGIF(bitmap)) return false;
+                    }
                 }
 
                 // Whether to compress
