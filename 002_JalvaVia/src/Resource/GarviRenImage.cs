@@ -179,6 +179,7 @@ namespace JalvaVia.Resource
             // of 8, so the size counts 8 bytes per row.
             ResourceSize = bitmapData.Height * bitmapData.Stride;
             data = new byte[bitmapData.Stride * bitmapData.Height];
+            bCompress = false;
             Marshal.Copy(bitmapData.Scan0, data, 0, Stride * Height);
             bitmap.UnlockBits(bitmapData);
 
@@ -243,6 +244,7 @@ namespace JalvaVia.Resource
             }
 
             data = newdata.ToArray();
+            bCompress = false;
 
             // Prepare for multi frames
             return MultiFrame(bitmap.Height);
@@ -345,6 +347,7 @@ namespace JalvaVia.Resource
                 Stride = ((Bpp * Width + 31) / 32 * 4);
 
                 data = Convert.Decompress(binary, pos, length);
+                bCompress = false;
 
                 // Copy raw data to bitmap
                 Bitmap bitmap = new Bitmap(Width, GarviRenHeight, Pixel);
