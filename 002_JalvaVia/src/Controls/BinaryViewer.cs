@@ -118,7 +118,7 @@ namespace JalvaVia.Controls
 			try
 			{
 				// The buffer must match binary_length exactly, row padding included, or nothing is
-				// copied.
+				// copied and the exception reaches the caller.
 				if (data.Length != binary_length)
 					throw new OutOfMemoryException();
 
@@ -132,6 +132,7 @@ namespace JalvaVia.Controls
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 			finally
 			{
