@@ -60,6 +60,10 @@ namespace JalvaVia.Controls
 			}
 			set {
 				base.BackColor = value;
+				if (bg_brush != null)
+					bg_brush.Dispose();
+				if (rt_pen != null)
+					rt_pen.Dispose();
 				bg_brush = new SolidBrush(base.BackColor);
 				rt_pen   = new Pen(System.Drawing.Color.Red);
 				rt_pen.Width = 2.0f;
@@ -182,6 +186,10 @@ namespace JalvaVia.Controls
 			// minimised.
 			if (ClientRectangle.Width != 0 && ClientRectangle.Height != 0)
 			{
+				if (memory_graph != null)
+					memory_graph.Dispose();
+				if (memory_bitmap != null)
+					memory_bitmap.Dispose();
 				this.memory_bitmap = new Bitmap(this.ClientRectangle.Width, this.ClientRectangle.Height);
 				this.memory_graph  = Graphics.FromImage(memory_bitmap);
 
@@ -242,8 +250,8 @@ namespace JalvaVia.Controls
 					// lets it show through.
 					if (overlay_bitmap != null)
 					{
-						TextureBrush brush = new TextureBrush ((Image) overlay_bitmap);
-						memory_graph.FillRectangle (brush, px, py, w - 1, h - 1);
+						using (TextureBrush brush = new TextureBrush ((Image) overlay_bitmap))
+							memory_graph.FillRectangle (brush, px, py, w - 1, h - 1);
 					}
 
 					// Only the alpha channel is scaled by OverlayAlpha. This applies to the bitmap
@@ -267,6 +275,7 @@ namespace JalvaVia.Controls
 						GraphicsUnit.Pixel, 
 						imageAttributes
 					);
+					imageAttributes.Dispose();
 				}
 
 				memory_graph.Flush();
@@ -333,6 +342,13 @@ namespace JalvaVia.Controls
 				{
 					components.Dispose();
 				}
+				// The shown bitmap is the caller's and stays; the drawing objects are this control's.
+				if (memory_graph != null)
+					memory_graph.Dispose();
+				if (memory_bitmap != null)
+					memory_bitmap.Dispose();
+				bg_brush.Dispose();
+				rt_pen.Dispose();
 			}
 			base.Dispose( disposing );
 		}
