@@ -112,7 +112,7 @@ namespace JalvaVia.Resource
         /// <returns>Image decoders filter string</returns>
         public static string SupportedImageDecodersFilter()
         {
-            var encoders = ImageCodecInfo.GetImageEncoders();
+            var encoders = ImageCodecInfo.GetImageDecoders();
 
             var fileFormatsFilter = String.Join(";", encoders.Select(enc => enc.FilenameExtension)).ToLowerInvariant();
             var extensionDescFilter = new StringBuilder(500).AppendFormat("Image files|{0}", fileFormatsFilter);
