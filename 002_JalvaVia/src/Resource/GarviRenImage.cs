@@ -304,9 +304,9 @@ namespace JalvaVia.Resource
             catch (System.Threading.ThreadAbortException) { }
             catch (Exception ex)
             {
-                // Rewraps the error with the failing method's name but passes only the inner
-                // exception onward.
-                throw new Exception(string.Format("Error:{0} - {1}", ex.Message, ex.TargetSite.Name), ex.InnerException);
+                // Rewraps the error with the failing method's name, the error itself as the inner
+                // exception.
+                throw new Exception(string.Format("Error:{0} - {1}", ex.Message, ex.TargetSite.Name), ex);
             }
             return true;
         }
