@@ -144,6 +144,9 @@ namespace JalvaVia.Resource
         /// <returns></returns>
         public bool OpenBitmap(Bitmap bitmap)
         {
+            // A converted copy is this method's own, and is disposed once its clone is taken.
+            Bitmap source = bitmap;
+
             // 16 bit per pixel, RGB565 format
             if (Image.GetPixelFormatSize(bitmap.PixelFormat) != 16) // Not 16bpp
             {
@@ -156,6 +159,7 @@ namespace JalvaVia.Resource
                 // since the target size equals the source size.
                 graphic.InterpolationMode = InterpolationMode.NearestNeighbor;
                 graphic.DrawImage(bitmap, new Rectangle(0, 0, tmpbitmap.Width, tmpbitmap.Height));
+                graphic.Dispose();
                 // The caller's bitmap is disposed here, so it must not be used after OpenBitmap
                 // returns when it was not already 16bpp.
                 bitmap.Dispose(); // Resolve the error message when refreshing layout in WindowsXP 32-bits
@@ -185,11 +189,15 @@ namespace JalvaVia.Resource
 
             // Prepare for multi frame
             IsMultiFrame = false;
+            foreach (var frame in BitmapFrames)
+                frame.Dispose();
             BitmapFrames.Clear();
             // The frame list keeps its own clone, separate from the locked copy, so the frame
             // viewer and the raw data stay independent.
             BitmapFrames.Add(bitmap.Clone(new Rectangle(0, 0, Width, Height), PixelFormat.Format16bppRgb565));
             CurrentFrameIndex = 0;
+            if (bitmap != source)
+                bitmap.Dispose();
 
             return true;
         }
@@ -350,29 +358,33 @@ namespace JalvaVia.Resource
                 bCompress = false;
 
                 // Copy raw data to bitmap
-                Bitmap bitmap = new Bitmap(Width, GarviRenHeight, Pixel);
-                BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, Width, GarviRenHeight), ImageLockMode.ReadWrite, Pixel);
-                // Copies Stride*GarviRenHeight bytes, so the decompressed data must be at least
-                // that long.
-                Marshal.Copy(data, 0, bitmapData.Scan0, bitmapData.Stride * bitmapData.Height);
-                bitmap.UnlockBits(bitmapData);
-
-                ResourceSize = bitmapData.Stride * bitmapData.Height;
-
-                if (nFrame == 1)
+                using (Bitmap bitmap = new Bitmap(Width, GarviRenHeight, Pixel))
                 {
-                    // Prepare for single frame
-                    IsMultiFrame = false;
-                    BitmapFrames.Clear();
-                    // With a single frame the whole bitmap is the frame, so it is cloned directly
-                    // instead of going through MultiFrame.
-                    BitmapFrames.Add(bitmap.Clone(new Rectangle(0, 0, Width, Height), PixelFormat.Format16bppRgb565));
-                    CurrentFrameIndex = 0;
-                }
-                else
-                {
-                    // Prepare for multi frames
-                    if (!MultiFrame(Height)) return false;
+                    BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, Width, GarviRenHeight), ImageLockMode.ReadWrite, Pixel);
+                    // Copies Stride*GarviRenHeight bytes, so the decompressed data must be at least
+                    // that long.
+                    Marshal.Copy(data, 0, bitmapData.Scan0, bitmapData.Stride * bitmapData.Height);
+                    bitmap.UnlockBits(bitmapData);
+
+                    ResourceSize = bitmapData.Stride * bitmapData.Height;
+
+                    if (nFrame == 1)
+                    {
+                        // Prepare for single frame
+                        IsMultiFrame = false;
+                        foreach (var frame in BitmapFrames)
+                            frame.Dispose();
+                        BitmapFrames.Clear();
+                        // With a single frame the whole bitmap is the frame, so it is cloned directly
+                        // instead of going through MultiFrame.
+                        BitmapFrames.Add(bitmap.Clone(new Rectangle(0, 0, Width, Height), PixelFormat.Format16bppRgb565));
+                        CurrentFrameIndex = 0;
+                    }
+                    else
+                    {
+                        // Prepare for multi frames
+                        if (!MultiFrame(Height)) return false;
+                    }
                 }
                     
                 // Whether to compress
@@ -486,6 +498,8 @@ namespace JalvaVia.Resource
 
                 lock (BitmapFrames)
                 {
+                    foreach (var frame in BitmapFrames)
+                        frame.Dispose();
                     BitmapFrames.Clear();
 
                     //切開圖片
@@ -511,6 +525,8 @@ namespace JalvaVia.Resource
             }
             catch (Exception)
             {
+                foreach (var frame in BitmapFrames)
+                    frame.Dispose();
                 BitmapFrames.Clear();
                 // On failure the frame list is emptied and the pixel data zeroed, so the object
                 // holds no usable image.
