@@ -360,7 +360,9 @@ namespace GarviRenEditor
 							int u32RsrcLength = BitConverter.ToInt32(_defResource, infoOffset);
 							infoOffset += 4;
 							GarviRenImage image = new GarviRenImage();
-							image.Open(_defResource, u32ToCOffset, u32RsrcLength, true);
+							// An entry that fails to decode is left out of the list.
+							if (!image.Open(_defResource, u32ToCOffset, u32RsrcLength, true))
+								continue;
 							// The number comes from the list count when the worker reaches this
 							// image, before the queued AddItem runs.
 							image.Name = string.Format("{0} {1}", rtResMerge.RibbonTabText, lvResource.Items.Count);
