@@ -649,10 +649,12 @@ namespace GarviRenEditor
 			{
 				try 
 				{
-					System.IO.FileStream file = System.IO.File.Create(dlg.FileName);
-					byte[] archive = GetArchive();
-					file.Write(archive, 0, archive.Length);
-					file.Close();
+					using (System.IO.FileStream file = System.IO.File.Create(dlg.FileName))
+					{
+						byte[] archive = GetArchive();
+						file.Write(archive, 0, archive.Length);
+						file.Close();
+					}
 				}
 				catch (System.IO.IOException error) 
 				{
