@@ -51,7 +51,9 @@ namespace GarviRenEditor.Tests
 
                     string b = LibraryTests.MakePng(5, 4, Color.Navy), a = LibraryTests.MakePng(2, 7, Color.Navy);
                     if (string.CompareOrdinal(a, b) > 0) { string t = a; a = b; b = t; }
-                    Drop(child, b, a);
+                    string broken = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+                    File.WriteAllText(broken, "no image");
+                    Drop(child, b, broken, a);
                     Assert.Equal(new[] { "Image 0", Path.GetFileNameWithoutExtension(a), Path.GetFileNameWithoutExtension(b) },
                         new[] { child.lvResource.Items[0].Text, child.lvResource.Items[1].Text, child.lvResource.Items[2].Text });
                 }

@@ -89,11 +89,18 @@ namespace GarviRenEditor
 		protected virtual void AddItem(string path)
 		{
 			GarviRenImage item = new GarviRenImage();
-			// A file that fails to open is skipped without a message.
-			if (item.Open(path, true))
+			// A file that fails to open, or is no image that can be read, is skipped without a
+			// message.
+			try
 			{
-				item.Type = ResourceType;
-				AddItem(item);
+				if (item.Open(path, true))
+				{
+					item.Type = ResourceType;
+					AddItem(item);
+				}
+			}
+			catch (Exception)
+			{
 			}
 		}
 		
