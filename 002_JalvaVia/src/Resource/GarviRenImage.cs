@@ -404,7 +404,6 @@ namespace JalvaVia.Resource
             }
             catch (Exception) { return false; }
 
-            // False comes back when the header or data could not be read.
             return true;
         }
 
