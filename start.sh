@@ -12,5 +12,5 @@ while [ ! -e bin/port ] || [ ! -e bin/device-port ]; do sleep 0.1; done
 mono stubs/GarviRenDevice/bin/Release/net48/GarviRenDevice.exe bin/device-port bin/device & device=$!
 echo "Serial port to type into the editor's port box: $(readlink -f bin/port)"
 echo "The device stores what it receives in $PWD/bin/device"
-run="env LD_PRELOAD=$PWD/bin/libptymodem.so mono 001_GarviRenEditor/bin/Release/net48/GarviRenEditor.exe"
+run="env LD_PRELOAD=$PWD/bin/libptymodem.so mono GarviRenEditor/bin/Release/net48/GarviRenEditor.exe"
 if [ -n "$DISPLAY" ]; then $run; else xvfb-run -a $run; fi
