@@ -63,35 +63,35 @@ namespace GarviRenEditor
 			this.bnResAdd =  new DevComponents.DotNetBar.ButtonItem();
 			this.bnResEdit =  new DevComponents.DotNetBar.ButtonItem();
 			this.bnResDel =  new DevComponents.DotNetBar.ButtonItem();
-			((System.Windows.Forms.Control)(this.rtResMerge)).SuspendLayout();
-			((System.Windows.Forms.Control)(this.dockSite2)).SuspendLayout();
+			this.rtResMerge.SuspendLayout();
+			this.dockSite2.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.PreviewBar)).BeginInit();
 			this.PreviewBar.SuspendLayout();
-			((System.Windows.Forms.Control)(this.PreView)).SuspendLayout();
-			((System.Windows.Forms.Control)(this.pnListRes)).SuspendLayout();
-			((System.Windows.Forms.Control)(this)).SuspendLayout();
+			this.PreView.SuspendLayout();
+			this.pnListRes.SuspendLayout();
+			this.SuspendLayout();
 			// 
 			// lvResource
 			// 
 			this.lvResource.AllowColumnReorder = true;
-			((System.Windows.Forms.Control)(this.lvResource)).AllowDrop = true;
-			((System.Windows.Forms.Control)(this.lvResource)).BackColor = System.Drawing.Color.White;
+			this.lvResource.AllowDrop = true;
+			this.lvResource.BackColor = System.Drawing.Color.White;
 			// 
 			// 
 			// 
 			this.lvResource.Border.Class = "ListViewBorder";
 			this.lvResource.Border.CornerType = eCornerType.Square;
 			this.lvResource.CheckBoxes = true;
-			((System.Windows.Forms.Control)(this.lvResource)).Dock = DockStyle.Fill;
-			((System.Windows.Forms.Control)(this.lvResource)).ForeColor = System.Drawing.Color.Black;
+			this.lvResource.Dock = DockStyle.Fill;
+			this.lvResource.ForeColor = System.Drawing.Color.Black;
 			this.lvResource.FullRowSelect = true;
-			((System.Windows.Forms.Control)(this.lvResource)).Location = new System.Drawing.Point(0, 0);
+			this.lvResource.Location = new System.Drawing.Point(0, 0);
 			this.lvResource.MultiSelect = false;
-			((System.Windows.Forms.Control)(this.lvResource)).Name = "lvResource";
+			this.lvResource.Name = "lvResource";
 			this.lvResource.ShowItemToolTips = true;
-			((System.Windows.Forms.Control)(this.lvResource)).Size = new System.Drawing.Size(321, 233);
-			((System.Windows.Forms.Control)(this.lvResource)).TabIndex = 2;
-			((System.Windows.Forms.ListView)(this.lvResource)).UseCompatibleStateImageBehavior = false;
+			this.lvResource.Size = new System.Drawing.Size(321, 233);
+			this.lvResource.TabIndex = 2;
+			this.lvResource.UseCompatibleStateImageBehavior = false;
 			this.lvResource.View = System.Windows.Forms.View.Details;
 			this.lvResource.ItemSelectionChanged +=  new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.ResourceList_ItemChanged);
 			this.lvResource.DragDrop +=  new DragEventHandler(this.lvResource_DragDrop);
@@ -99,34 +99,34 @@ namespace GarviRenEditor
 			// 
 			// rtResMerge
 			// 
-			((DevComponents.DotNetBar.PanelControl)(this.rtResMerge)).ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
-			((System.Windows.Forms.Control)(this.rtResMerge)).Controls.Add((System.Windows.Forms.Control)this.rbMergeSel);
-			((System.Windows.Forms.Control)(this.rtResMerge)).Controls.Add((System.Windows.Forms.Control)this.rbMergeView);
-			((System.Windows.Forms.Control)(this.rtResMerge)).Controls.Add((System.Windows.Forms.Control)this.rbMergeBin);
-			((System.Windows.Forms.Control)(this.rtResMerge)).Controls.Add((System.Windows.Forms.Control)this.rbMergeEdit);
-			((DevComponents.DotNetBar.RibbonPanel)(this.rtResMerge)).Location = new System.Drawing.Point(21, 30);
-			((System.Windows.Forms.Control)(this.rtResMerge)).Name = "rtResMerge";
+			this.rtResMerge.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
+			this.rtResMerge.Controls.Add(this.rbMergeSel);
+			this.rtResMerge.Controls.Add(this.rbMergeView);
+			this.rtResMerge.Controls.Add(this.rbMergeBin);
+			this.rtResMerge.Controls.Add(this.rbMergeEdit);
+			this.rtResMerge.Location = new System.Drawing.Point(21, 30);
+			this.rtResMerge.Name = "rtResMerge";
 			this.rtResMerge.RibbonTabText = "Image";
-			((DevComponents.DotNetBar.RibbonPanel)(this.rtResMerge)).Size = new System.Drawing.Size(588, 89);
+			this.rtResMerge.Size = new System.Drawing.Size(588, 89);
 			// 
 			// 
 			// 
-			((DevComponents.DotNetBar.PanelControl)(this.rtResMerge)).Style.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+			this.rtResMerge.Style.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			// 
 			// 
 			// 
-			((DevComponents.DotNetBar.PanelControl)(this.rtResMerge)).StyleMouseDown.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+			this.rtResMerge.StyleMouseDown.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			// 
 			// 
 			// 
-			((DevComponents.DotNetBar.PanelControl)(this.rtResMerge)).StyleMouseOver.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			((System.Windows.Forms.Control)(this.rtResMerge)).TabIndex = 3;
-			((DevComponents.DotNetBar.RibbonPanel)(this.rtResMerge)).Visible = false;
+			this.rtResMerge.StyleMouseOver.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+			this.rtResMerge.TabIndex = 3;
+			this.rtResMerge.Visible = false;
 			// 
 			// rbMergeSel
 			// 
 			this.rbMergeSel.AutoOverflowEnabled = true;
-			((System.Windows.Forms.Control)(this.rbMergeSel)).BackColor = System.Drawing.Color.FromArgb(239, 239, 242);
+			this.rbMergeSel.BackColor = System.Drawing.Color.FromArgb(239, 239, 242);
 			// 
 			// 
 			// 
@@ -134,16 +134,16 @@ namespace GarviRenEditor
 			// 
 			// 
 			// 
-			((DevComponents.DotNetBar.ItemControl)(this.rbMergeSel)).BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			((DevComponents.DotNetBar.ItemControl)(this.rbMergeSel)).ContainerControlProcessDialogKey = true;
-			((System.Windows.Forms.Control)(this.rbMergeSel)).ForeColor = System.Drawing.Color.Black;
+			this.rbMergeSel.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+			this.rbMergeSel.ContainerControlProcessDialogKey = true;
+			this.rbMergeSel.ForeColor = System.Drawing.Color.Black;
 			this.rbMergeSel.Items.AddRange(new BaseItem[]{this.bnSelectAll, this.bnDeselect});
-			((System.Windows.Forms.Control)(this.rbMergeSel)).Location = new System.Drawing.Point(140, 0);
-			((System.Windows.Forms.Control)(this.rbMergeSel)).Name = "rbMergeSel";
-			((System.Windows.Forms.Control)(this.rbMergeSel)).Size = new System.Drawing.Size(111, 89);
+			this.rbMergeSel.Location = new System.Drawing.Point(140, 0);
+			this.rbMergeSel.Name = "rbMergeSel";
+			this.rbMergeSel.Size = new System.Drawing.Size(111, 89);
 			this.rbMergeSel.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			((System.Windows.Forms.Control)(this.rbMergeSel)).TabIndex = 3;
-			((System.Windows.Forms.Control)(this.rbMergeSel)).Text = "Select";
+			this.rbMergeSel.TabIndex = 3;
+			this.rbMergeSel.Text = "Select";
 			// 
 			// 
 			// 
@@ -156,7 +156,7 @@ namespace GarviRenEditor
 			// rbMergeView
 			// 
 			this.rbMergeView.AutoOverflowEnabled = true;
-			((System.Windows.Forms.Control)(this.rbMergeView)).BackColor = System.Drawing.Color.FromArgb(239, 239, 242);
+			this.rbMergeView.BackColor = System.Drawing.Color.FromArgb(239, 239, 242);
 			// 
 			// 
 			// 
@@ -164,16 +164,16 @@ namespace GarviRenEditor
 			// 
 			// 
 			// 
-			((DevComponents.DotNetBar.ItemControl)(this.rbMergeView)).BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			((DevComponents.DotNetBar.ItemControl)(this.rbMergeView)).ContainerControlProcessDialogKey = true;
-			((System.Windows.Forms.Control)(this.rbMergeView)).ForeColor = System.Drawing.Color.Black;
+			this.rbMergeView.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+			this.rbMergeView.ContainerControlProcessDialogKey = true;
+			this.rbMergeView.ForeColor = System.Drawing.Color.Black;
 			this.rbMergeView.Items.AddRange(new BaseItem[]{this.itemContainer1});
-			((System.Windows.Forms.Control)(this.rbMergeView)).Location = new System.Drawing.Point(365, 0);
-			((System.Windows.Forms.Control)(this.rbMergeView)).Name = "rbMergeView";
-			((System.Windows.Forms.Control)(this.rbMergeView)).Size = new System.Drawing.Size(76, 89);
+			this.rbMergeView.Location = new System.Drawing.Point(365, 0);
+			this.rbMergeView.Name = "rbMergeView";
+			this.rbMergeView.Size = new System.Drawing.Size(76, 89);
 			this.rbMergeView.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			((System.Windows.Forms.Control)(this.rbMergeView)).TabIndex = 2;
-			((System.Windows.Forms.Control)(this.rbMergeView)).Text = "View";
+			this.rbMergeView.TabIndex = 2;
+			this.rbMergeView.Text = "View";
 			// 
 			// 
 			// 
@@ -190,8 +190,8 @@ namespace GarviRenEditor
 			// 
 			this.itemContainer1.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.itemContainer1.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Vertical;
-			((DevComponents.DotNetBar.BaseItem)(this.itemContainer1)).Name = "itemContainer1";
-			((DevComponents.DotNetBar.BaseItem)(this.itemContainer1)).SubItems.AddRange(new BaseItem[]{this.bnResPreview});
+			this.itemContainer1.Name = "itemContainer1";
+			this.itemContainer1.SubItems.AddRange(new BaseItem[]{this.bnResPreview});
 			// 
 			// 
 			// 
@@ -199,13 +199,13 @@ namespace GarviRenEditor
 			// 
 			// bnResPreview
 			// 
-			((DevComponents.DotNetBar.BaseItem)(this.bnResPreview)).Name = "bnResPreview";
-			((DevComponents.DotNetBar.BaseItem)(this.bnResPreview)).Text = "Preview";
+			this.bnResPreview.Name = "bnResPreview";
+			this.bnResPreview.Text = "Preview";
 			// 
 			// rbMergeBin
 			// 
 			this.rbMergeBin.AutoOverflowEnabled = true;
-			((System.Windows.Forms.Control)(this.rbMergeBin)).BackColor = System.Drawing.Color.FromArgb(239, 239, 242);
+			this.rbMergeBin.BackColor = System.Drawing.Color.FromArgb(239, 239, 242);
 			// 
 			// 
 			// 
@@ -213,16 +213,16 @@ namespace GarviRenEditor
 			// 
 			// 
 			// 
-			((DevComponents.DotNetBar.ItemControl)(this.rbMergeBin)).BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			((DevComponents.DotNetBar.ItemControl)(this.rbMergeBin)).ContainerControlProcessDialogKey = true;
-			((System.Windows.Forms.Control)(this.rbMergeBin)).ForeColor = System.Drawing.Color.Black;
+			this.rbMergeBin.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+			this.rbMergeBin.ContainerControlProcessDialogKey = true;
+			this.rbMergeBin.ForeColor = System.Drawing.Color.Black;
 			this.rbMergeBin.Items.AddRange(new BaseItem[]{this.itemContainer2});
-			((System.Windows.Forms.Control)(this.rbMergeBin)).Location = new System.Drawing.Point(253, 0);
-			((System.Windows.Forms.Control)(this.rbMergeBin)).Name = "rbMergeBin";
-			((System.Windows.Forms.Control)(this.rbMergeBin)).Size = new System.Drawing.Size(110, 89);
+			this.rbMergeBin.Location = new System.Drawing.Point(253, 0);
+			this.rbMergeBin.Name = "rbMergeBin";
+			this.rbMergeBin.Size = new System.Drawing.Size(110, 89);
 			this.rbMergeBin.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			((System.Windows.Forms.Control)(this.rbMergeBin)).TabIndex = 1;
-			((System.Windows.Forms.Control)(this.rbMergeBin)).Text = "Binary";
+			this.rbMergeBin.TabIndex = 1;
+			this.rbMergeBin.Text = "Binary";
 			// 
 			// 
 			// 
@@ -239,8 +239,8 @@ namespace GarviRenEditor
 			// 
 			this.itemContainer2.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.itemContainer2.LayoutOrientation = DevComponents.DotNetBar.eOrientation.Vertical;
-			((DevComponents.DotNetBar.BaseItem)(this.itemContainer2)).Name = "itemContainer2";
-			((DevComponents.DotNetBar.BaseItem)(this.itemContainer2)).SubItems.AddRange(new BaseItem[]{this.bnResArchive, this.bnResLoadDefault});
+			this.itemContainer2.Name = "itemContainer2";
+			this.itemContainer2.SubItems.AddRange(new BaseItem[]{this.bnResArchive, this.bnResLoadDefault});
 			// 
 			// 
 			// 
@@ -249,7 +249,7 @@ namespace GarviRenEditor
 			// rbMergeEdit
 			// 
 			this.rbMergeEdit.AutoOverflowEnabled = true;
-			((System.Windows.Forms.Control)(this.rbMergeEdit)).BackColor = System.Drawing.Color.FromArgb(239, 239, 242);
+			this.rbMergeEdit.BackColor = System.Drawing.Color.FromArgb(239, 239, 242);
 			// 
 			// 
 			// 
@@ -257,16 +257,16 @@ namespace GarviRenEditor
 			// 
 			// 
 			// 
-			((DevComponents.DotNetBar.ItemControl)(this.rbMergeEdit)).BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-			((DevComponents.DotNetBar.ItemControl)(this.rbMergeEdit)).ContainerControlProcessDialogKey = true;
-			((System.Windows.Forms.Control)(this.rbMergeEdit)).ForeColor = System.Drawing.Color.Black;
+			this.rbMergeEdit.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+			this.rbMergeEdit.ContainerControlProcessDialogKey = true;
+			this.rbMergeEdit.ForeColor = System.Drawing.Color.Black;
 			this.rbMergeEdit.Items.AddRange(new BaseItem[]{this.bnResAdd, this.bnResEdit, this.bnResDel});
-			((System.Windows.Forms.Control)(this.rbMergeEdit)).Location = new System.Drawing.Point(0, 0);
-			((System.Windows.Forms.Control)(this.rbMergeEdit)).Name = "rbMergeEdit";
-			((System.Windows.Forms.Control)(this.rbMergeEdit)).Size = new System.Drawing.Size(138, 89);
+			this.rbMergeEdit.Location = new System.Drawing.Point(0, 0);
+			this.rbMergeEdit.Name = "rbMergeEdit";
+			this.rbMergeEdit.Size = new System.Drawing.Size(138, 89);
 			this.rbMergeEdit.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			((System.Windows.Forms.Control)(this.rbMergeEdit)).TabIndex = 0;
-			((System.Windows.Forms.Control)(this.rbMergeEdit)).Text = "Edit";
+			this.rbMergeEdit.TabIndex = 0;
+			this.rbMergeEdit.Text = "Edit";
 			// 
 			// 
 			// 
@@ -290,7 +290,7 @@ namespace GarviRenEditor
 			this.dotNetBarManager.BottomDockSite = this.dockSite4;
 			this.dotNetBarManager.EnableFullSizeDock = false;
 			this.dotNetBarManager.LeftDockSite = this.dockSite1;
-			this.dotNetBarManager.ParentForm = (Form)this;
+			this.dotNetBarManager.ParentForm = this;
 			this.dotNetBarManager.RightDockSite = this.dockSite2;
 			this.dotNetBarManager.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
 			this.dotNetBarManager.ToolbarBottomDockSite = this.dockSite8;
@@ -301,37 +301,37 @@ namespace GarviRenEditor
 			// 
 			// dockSite4
 			// 
-			((System.Windows.Forms.Control)(this.dockSite4)).AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
-			((System.Windows.Forms.Control)(this.dockSite4)).Dock = DockStyle.Bottom;
+			this.dockSite4.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
+			this.dockSite4.Dock = DockStyle.Bottom;
 			this.dockSite4.DocumentDockContainer =  new DevComponents.DotNetBar.DocumentDockContainer();
-			((System.Windows.Forms.Control)(this.dockSite4)).Location = new System.Drawing.Point(0, 500);
-			((System.Windows.Forms.Control)(this.dockSite4)).Name = "dockSite4";
-			((System.Windows.Forms.Control)(this.dockSite4)).Size = new System.Drawing.Size(696, 0);
-			((System.Windows.Forms.Control)(this.dockSite4)).TabIndex = 8;
-			((System.Windows.Forms.Control)(this.dockSite4)).TabStop = false;
+			this.dockSite4.Location = new System.Drawing.Point(0, 500);
+			this.dockSite4.Name = "dockSite4";
+			this.dockSite4.Size = new System.Drawing.Size(696, 0);
+			this.dockSite4.TabIndex = 8;
+			this.dockSite4.TabStop = false;
 			// 
 			// dockSite1
 			// 
-			((System.Windows.Forms.Control)(this.dockSite1)).AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
-			((System.Windows.Forms.Control)(this.dockSite1)).Dock = DockStyle.Left;
+			this.dockSite1.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
+			this.dockSite1.Dock = DockStyle.Left;
 			this.dockSite1.DocumentDockContainer =  new DevComponents.DotNetBar.DocumentDockContainer();
-			((System.Windows.Forms.Control)(this.dockSite1)).Location = new System.Drawing.Point(0, 0);
-			((System.Windows.Forms.Control)(this.dockSite1)).Name = "dockSite1";
-			((System.Windows.Forms.Control)(this.dockSite1)).Size = new System.Drawing.Size(0, 500);
-			((System.Windows.Forms.Control)(this.dockSite1)).TabIndex = 5;
-			((System.Windows.Forms.Control)(this.dockSite1)).TabStop = false;
+			this.dockSite1.Location = new System.Drawing.Point(0, 0);
+			this.dockSite1.Name = "dockSite1";
+			this.dockSite1.Size = new System.Drawing.Size(0, 500);
+			this.dockSite1.TabIndex = 5;
+			this.dockSite1.TabStop = false;
 			// 
 			// dockSite2
 			// 
-			((System.Windows.Forms.Control)(this.dockSite2)).AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
-			((System.Windows.Forms.Control)(this.dockSite2)).Controls.Add((System.Windows.Forms.Control)this.PreviewBar);
-			((System.Windows.Forms.Control)(this.dockSite2)).Dock = DockStyle.Right;
+			this.dockSite2.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
+			this.dockSite2.Controls.Add(this.PreviewBar);
+			this.dockSite2.Dock = DockStyle.Right;
 			this.dockSite2.DocumentDockContainer =  new DevComponents.DotNetBar.DocumentDockContainer(new DevComponents.DotNetBar.DocumentBaseContainer[]{ new DevComponents.DotNetBar.DocumentBarContainer(this.PreviewBar, 247, 500)}, DevComponents.DotNetBar.eOrientation.Horizontal);
-			((System.Windows.Forms.Control)(this.dockSite2)).Location = new System.Drawing.Point(446, 0);
-			((System.Windows.Forms.Control)(this.dockSite2)).Name = "dockSite2";
-			((System.Windows.Forms.Control)(this.dockSite2)).Size = new System.Drawing.Size(250, 500);
-			((System.Windows.Forms.Control)(this.dockSite2)).TabIndex = 6;
-			((System.Windows.Forms.Control)(this.dockSite2)).TabStop = false;
+			this.dockSite2.Location = new System.Drawing.Point(446, 0);
+			this.dockSite2.Name = "dockSite2";
+			this.dockSite2.Size = new System.Drawing.Size(250, 500);
+			this.dockSite2.TabIndex = 6;
+			this.dockSite2.TabStop = false;
 			// 
 			// PreviewBar
 			// 
@@ -340,8 +340,8 @@ namespace GarviRenEditor
 			this.PreviewBar.AccessibleRole = System.Windows.Forms.AccessibleRole.ToolBar;
 			this.PreviewBar.AutoSyncBarCaption = true;
 			this.PreviewBar.CloseSingleTab = true;
-			((System.Windows.Forms.Control)(this.PreviewBar)).Controls.Add((System.Windows.Forms.Control)this.PreView);
-			((System.Windows.Forms.Control)(this.PreviewBar)).Font = new System.Drawing.Font("Gulim", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(129)));
+			this.PreviewBar.Controls.Add(this.PreView);
+			this.PreviewBar.Font = new System.Drawing.Font("Gulim", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(129)));
 			this.PreviewBar.GrabHandleStyle = DevComponents.DotNetBar.eGrabHandleStyle.Caption;
 			this.PreviewBar.Items.AddRange(new BaseItem[]{this.dockContainerItem1});
 			this.PreviewBar.LayoutType = DevComponents.DotNetBar.eLayoutType.DockContainer;
@@ -352,99 +352,99 @@ namespace GarviRenEditor
 			this.PreviewBar.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
 			this.PreviewBar.TabIndex = 0;
 			this.PreviewBar.TabStop = false;
-			((System.Windows.Forms.Control)(this.PreviewBar)).Text = "Preview";
+			this.PreviewBar.Text = "Preview";
 			// 
 			// PreView
 			// 
 			// 
 			// 
 			// 
-			((DevComponents.DotNetBar.PanelEx)(this.PreView)).ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
-			((System.Windows.Forms.Control)(this.PreView)).Controls.Add((System.Windows.Forms.Control)this.binViewer);
+			this.PreView.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
+			this.PreView.Controls.Add(this.binViewer);
 			this.PreView.Location = new System.Drawing.Point(3, 23);
-			((System.Windows.Forms.Control)(this.PreView)).Name = "PreView";
+			this.PreView.Name = "PreView";
 			this.PreView.Size = new System.Drawing.Size(241, 474);
 			// 
 			// 
 			// 
-			((DevComponents.DotNetBar.PanelEx)(this.PreView)).Style.Alignment = System.Drawing.StringAlignment.Center;
+			this.PreView.Style.Alignment = System.Drawing.StringAlignment.Center;
 			// 
 			// 
 			// 
-			((DevComponents.DotNetBar.PanelEx)(this.PreView)).Style.BackColor1.ColorSchemePart = eColorSchemePart.BarBackground;
+			this.PreView.Style.BackColor1.ColorSchemePart = eColorSchemePart.BarBackground;
 			// 
 			// 
 			// 
-			((DevComponents.DotNetBar.PanelEx)(this.PreView)).Style.ForeColor.ColorSchemePart = eColorSchemePart.ItemText;
-			((DevComponents.DotNetBar.PanelEx)(this.PreView)).Style.GradientAngle = 90;
-			((System.Windows.Forms.Control)(this.PreView)).TabIndex = 0;
-			((System.Windows.Forms.Control)(this.PreView)).Text = "Preview";
+			this.PreView.Style.ForeColor.ColorSchemePart = eColorSchemePart.ItemText;
+			this.PreView.Style.GradientAngle = 90;
+			this.PreView.TabIndex = 0;
+			this.PreView.Text = "Preview";
 			// 
 			// dockContainerItem1
 			// 
-			this.dockContainerItem1.Control = (System.Windows.Forms.Control)this.PreView;
-			((DevComponents.DotNetBar.BaseItem)(this.dockContainerItem1)).Name = "dockContainerItem1";
-			((DevComponents.DotNetBar.BaseItem)(this.dockContainerItem1)).Text = "Preview";
+			this.dockContainerItem1.Control = this.PreView;
+			this.dockContainerItem1.Name = "dockContainerItem1";
+			this.dockContainerItem1.Text = "Preview";
 			// 
 			// dockSite8
 			// 
-			((System.Windows.Forms.Control)(this.dockSite8)).AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
-			((System.Windows.Forms.Control)(this.dockSite8)).Dock = DockStyle.Bottom;
-			((System.Windows.Forms.Control)(this.dockSite8)).Location = new System.Drawing.Point(0, 500);
-			((System.Windows.Forms.Control)(this.dockSite8)).Name = "dockSite8";
-			((System.Windows.Forms.Control)(this.dockSite8)).Size = new System.Drawing.Size(696, 0);
-			((System.Windows.Forms.Control)(this.dockSite8)).TabIndex = 17;
-			((System.Windows.Forms.Control)(this.dockSite8)).TabStop = false;
+			this.dockSite8.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
+			this.dockSite8.Dock = DockStyle.Bottom;
+			this.dockSite8.Location = new System.Drawing.Point(0, 500);
+			this.dockSite8.Name = "dockSite8";
+			this.dockSite8.Size = new System.Drawing.Size(696, 0);
+			this.dockSite8.TabIndex = 17;
+			this.dockSite8.TabStop = false;
 			// 
 			// dockSite5
 			// 
-			((System.Windows.Forms.Control)(this.dockSite5)).AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
-			((System.Windows.Forms.Control)(this.dockSite5)).Dock = DockStyle.Left;
-			((System.Windows.Forms.Control)(this.dockSite5)).Location = new System.Drawing.Point(0, 0);
-			((System.Windows.Forms.Control)(this.dockSite5)).Name = "dockSite5";
-			((System.Windows.Forms.Control)(this.dockSite5)).Size = new System.Drawing.Size(0, 500);
-			((System.Windows.Forms.Control)(this.dockSite5)).TabIndex = 14;
-			((System.Windows.Forms.Control)(this.dockSite5)).TabStop = false;
+			this.dockSite5.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
+			this.dockSite5.Dock = DockStyle.Left;
+			this.dockSite5.Location = new System.Drawing.Point(0, 0);
+			this.dockSite5.Name = "dockSite5";
+			this.dockSite5.Size = new System.Drawing.Size(0, 500);
+			this.dockSite5.TabIndex = 14;
+			this.dockSite5.TabStop = false;
 			// 
 			// dockSite6
 			// 
-			((System.Windows.Forms.Control)(this.dockSite6)).AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
-			((System.Windows.Forms.Control)(this.dockSite6)).Dock = DockStyle.Right;
-			((System.Windows.Forms.Control)(this.dockSite6)).Location = new System.Drawing.Point(696, 0);
-			((System.Windows.Forms.Control)(this.dockSite6)).Name = "dockSite6";
-			((System.Windows.Forms.Control)(this.dockSite6)).Size = new System.Drawing.Size(0, 500);
-			((System.Windows.Forms.Control)(this.dockSite6)).TabIndex = 15;
-			((System.Windows.Forms.Control)(this.dockSite6)).TabStop = false;
+			this.dockSite6.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
+			this.dockSite6.Dock = DockStyle.Right;
+			this.dockSite6.Location = new System.Drawing.Point(696, 0);
+			this.dockSite6.Name = "dockSite6";
+			this.dockSite6.Size = new System.Drawing.Size(0, 500);
+			this.dockSite6.TabIndex = 15;
+			this.dockSite6.TabStop = false;
 			// 
 			// dockSite7
 			// 
-			((System.Windows.Forms.Control)(this.dockSite7)).AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
-			((System.Windows.Forms.Control)(this.dockSite7)).Dock = DockStyle.Top;
-			((System.Windows.Forms.Control)(this.dockSite7)).Location = new System.Drawing.Point(0, 0);
-			((System.Windows.Forms.Control)(this.dockSite7)).Name = "dockSite7";
-			((System.Windows.Forms.Control)(this.dockSite7)).Size = new System.Drawing.Size(696, 0);
-			((System.Windows.Forms.Control)(this.dockSite7)).TabIndex = 16;
-			((System.Windows.Forms.Control)(this.dockSite7)).TabStop = false;
+			this.dockSite7.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
+			this.dockSite7.Dock = DockStyle.Top;
+			this.dockSite7.Location = new System.Drawing.Point(0, 0);
+			this.dockSite7.Name = "dockSite7";
+			this.dockSite7.Size = new System.Drawing.Size(696, 0);
+			this.dockSite7.TabIndex = 16;
+			this.dockSite7.TabStop = false;
 			// 
 			// dockSite3
 			// 
-			((System.Windows.Forms.Control)(this.dockSite3)).AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
-			((System.Windows.Forms.Control)(this.dockSite3)).Dock = DockStyle.Top;
+			this.dockSite3.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
+			this.dockSite3.Dock = DockStyle.Top;
 			this.dockSite3.DocumentDockContainer =  new DevComponents.DotNetBar.DocumentDockContainer();
-			((System.Windows.Forms.Control)(this.dockSite3)).Location = new System.Drawing.Point(0, 0);
-			((System.Windows.Forms.Control)(this.dockSite3)).Name = "dockSite3";
-			((System.Windows.Forms.Control)(this.dockSite3)).Size = new System.Drawing.Size(696, 0);
-			((System.Windows.Forms.Control)(this.dockSite3)).TabIndex = 7;
-			((System.Windows.Forms.Control)(this.dockSite3)).TabStop = false;
+			this.dockSite3.Location = new System.Drawing.Point(0, 0);
+			this.dockSite3.Name = "dockSite3";
+			this.dockSite3.Size = new System.Drawing.Size(696, 0);
+			this.dockSite3.TabIndex = 7;
+			this.dockSite3.TabStop = false;
 			// 
 			// pnListRes
 			// 
 			this.pnListRes.CanvasColor = System.Drawing.SystemColors.Control;
 			this.pnListRes.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
-			((System.Windows.Forms.Control)(this.pnListRes)).Controls.Add((System.Windows.Forms.Control)this.lvResource);
-			((System.Windows.Forms.Control)(this.pnListRes)).Location = new System.Drawing.Point(77, 160);
-			((System.Windows.Forms.Control)(this.pnListRes)).Name = "pnListRes";
-			((System.Windows.Forms.Control)(this.pnListRes)).Size = new System.Drawing.Size(321, 233);
+			this.pnListRes.Controls.Add(this.lvResource);
+			this.pnListRes.Location = new System.Drawing.Point(77, 160);
+			this.pnListRes.Name = "pnListRes";
+			this.pnListRes.Size = new System.Drawing.Size(321, 233);
 			// 
 			// 
 			// 
@@ -466,113 +466,113 @@ namespace GarviRenEditor
 			// 
 			this.pnListRes.Style.ForeColor.ColorSchemePart = eColorSchemePart.PanelText;
 			this.pnListRes.Style.GradientAngle = 90;
-			((System.Windows.Forms.Control)(this.pnListRes)).TabIndex = 13;
-			((System.Windows.Forms.Control)(this.pnListRes)).Text = "panelEx1";
+			this.pnListRes.TabIndex = 13;
+			this.pnListRes.Text = "panelEx1";
 			// 
 			// binViewer
 			// 
-			((System.Windows.Forms.Control)(this.binViewer)).Dock = DockStyle.Fill;
-			((System.Windows.Forms.Control)(this.binViewer)).Location = new System.Drawing.Point(0, 0);
-			((System.Windows.Forms.Control)(this.binViewer)).Name = "binViewer";
+			this.binViewer.Dock = DockStyle.Fill;
+			this.binViewer.Location = new System.Drawing.Point(0, 0);
+			this.binViewer.Name = "binViewer";
 			this.binViewer.OverlayBitmap = null;
-			((System.Windows.Forms.Control)(this.binViewer)).Size = new System.Drawing.Size(241, 474);
-			((System.Windows.Forms.Control)(this.binViewer)).TabIndex = 0;
-			((System.Windows.Forms.Control)(this.binViewer)).Text = "binaryViewer1";
+			this.binViewer.Size = new System.Drawing.Size(241, 474);
+			this.binViewer.TabIndex = 0;
+			this.binViewer.Text = "binaryViewer1";
 			// 
 			// bnSelectAll
 			// 
 			this.bnSelectAll.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
 			this.bnSelectAll.Image = (System.Drawing.Image) resources.GetObject("bnSelectAll.Image");
 			this.bnSelectAll.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
-			((DevComponents.DotNetBar.BaseItem)(this.bnSelectAll)).Name = "bnSelectAll";
+			this.bnSelectAll.Name = "bnSelectAll";
 			this.bnSelectAll.SubItemsExpandWidth = 14;
-			((DevComponents.DotNetBar.BaseItem)(this.bnSelectAll)).Text = "All";
-			((DevComponents.DotNetBar.BaseItem)(this.bnSelectAll)).Click +=  new System.EventHandler(this.bnSelectAll_Click);
+			this.bnSelectAll.Text = "All";
+			this.bnSelectAll.Click +=  new System.EventHandler(this.bnSelectAll_Click);
 			// 
 			// bnDeselect
 			// 
 			this.bnDeselect.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
 			this.bnDeselect.Image = global::GarviRenEditor.Properties.Resources.Cancel_32x32;
 			this.bnDeselect.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
-			((DevComponents.DotNetBar.BaseItem)(this.bnDeselect)).Name = "bnDeselect";
+			this.bnDeselect.Name = "bnDeselect";
 			this.bnDeselect.SubItemsExpandWidth = 14;
-			((DevComponents.DotNetBar.BaseItem)(this.bnDeselect)).Text = "Deselect";
-			((DevComponents.DotNetBar.BaseItem)(this.bnDeselect)).Click +=  new System.EventHandler(this.bnDeselect_Click);
+			this.bnDeselect.Text = "Deselect";
+			this.bnDeselect.Click +=  new System.EventHandler(this.bnDeselect_Click);
 			// 
 			// bnResArchive
 			// 
 			this.bnResArchive.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
 			this.bnResArchive.Image = global::GarviRenEditor.Properties.Resources.Archive_16x16;
-			((DevComponents.DotNetBar.BaseItem)(this.bnResArchive)).Name = "bnResArchive";
+			this.bnResArchive.Name = "bnResArchive";
 			this.bnResArchive.SubItemsExpandWidth = 14;
-			((DevComponents.DotNetBar.BaseItem)(this.bnResArchive)).Text = "Archive";
-			((DevComponents.DotNetBar.BaseItem)(this.bnResArchive)).Click +=  new System.EventHandler(this.bnResArchive_Click);
+			this.bnResArchive.Text = "Archive";
+			this.bnResArchive.Click +=  new System.EventHandler(this.bnResArchive_Click);
 			// 
 			// bnResLoadDefault
 			// 
 			this.bnResLoadDefault.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
 			this.bnResLoadDefault.Image = global::GarviRenEditor.Properties.Resources.Upload_16x16;
-			((DevComponents.DotNetBar.BaseItem)(this.bnResLoadDefault)).Name = "bnResLoadDefault";
+			this.bnResLoadDefault.Name = "bnResLoadDefault";
 			this.bnResLoadDefault.SubItemsExpandWidth = 14;
-			((DevComponents.DotNetBar.BaseItem)(this.bnResLoadDefault)).Text = "Load Default";
-			((DevComponents.DotNetBar.BaseItem)(this.bnResLoadDefault)).Click +=  new System.EventHandler(this.bnResLoadDefault_Click);
+			this.bnResLoadDefault.Text = "Load Default";
+			this.bnResLoadDefault.Click +=  new System.EventHandler(this.bnResLoadDefault_Click);
 			// 
 			// bnResAdd
 			// 
 			this.bnResAdd.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
 			this.bnResAdd.Image = global::GarviRenEditor.Properties.Resources.Add_32x32;
 			this.bnResAdd.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
-			((DevComponents.DotNetBar.BaseItem)(this.bnResAdd)).Name = "bnResAdd";
+			this.bnResAdd.Name = "bnResAdd";
 			this.bnResAdd.SubItemsExpandWidth = 14;
-			((DevComponents.DotNetBar.BaseItem)(this.bnResAdd)).Text = "&Add";
-			((DevComponents.DotNetBar.BaseItem)(this.bnResAdd)).Click +=  new System.EventHandler(this.bnResAdd_Click);
+			this.bnResAdd.Text = "&Add";
+			this.bnResAdd.Click +=  new System.EventHandler(this.bnResAdd_Click);
 			// 
 			// bnResEdit
 			// 
 			this.bnResEdit.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
 			this.bnResEdit.Image = global::GarviRenEditor.Properties.Resources.Edit_32x32;
 			this.bnResEdit.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
-			((DevComponents.DotNetBar.BaseItem)(this.bnResEdit)).Name = "bnResEdit";
+			this.bnResEdit.Name = "bnResEdit";
 			this.bnResEdit.SubItemsExpandWidth = 14;
-			((DevComponents.DotNetBar.BaseItem)(this.bnResEdit)).Text = "&Edit";
-			((DevComponents.DotNetBar.BaseItem)(this.bnResEdit)).Click +=  new System.EventHandler(this.bnResEdit_Click);
+			this.bnResEdit.Text = "&Edit";
+			this.bnResEdit.Click +=  new System.EventHandler(this.bnResEdit_Click);
 			// 
 			// bnResDel
 			// 
 			this.bnResDel.ButtonStyle = DevComponents.DotNetBar.eButtonStyle.ImageAndText;
 			this.bnResDel.Image = global::GarviRenEditor.Properties.Resources.Delete_32x32;
 			this.bnResDel.ImagePosition = DevComponents.DotNetBar.eImagePosition.Top;
-			((DevComponents.DotNetBar.BaseItem)(this.bnResDel)).Name = "bnResDel";
+			this.bnResDel.Name = "bnResDel";
 			this.bnResDel.SubItemsExpandWidth = 14;
-			((DevComponents.DotNetBar.BaseItem)(this.bnResDel)).Text = "&Delete";
-			((DevComponents.DotNetBar.BaseItem)(this.bnResDel)).Click +=  new System.EventHandler(this.bnResDel_Click);
+			this.bnResDel.Text = "&Delete";
+			this.bnResDel.Click +=  new System.EventHandler(this.bnResDel_Click);
 			// 
 			// frmResource
 			// 
-			((System.Windows.Forms.ContainerControl)(this)).AutoScaleDimensions = new System.Drawing.SizeF(7F, 12F);
-			((System.Windows.Forms.ContainerControl)(this)).AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			((System.Windows.Forms.Form)(this)).ClientSize = new System.Drawing.Size(696, 500);
-			((System.Windows.Forms.Control)(this)).Controls.Add((System.Windows.Forms.Control)this.pnListRes);
-			((System.Windows.Forms.Control)(this)).Controls.Add((System.Windows.Forms.Control)this.dockSite2);
-			((System.Windows.Forms.Control)(this)).Controls.Add((System.Windows.Forms.Control)this.dockSite1);
-			((System.Windows.Forms.Control)(this)).Controls.Add((System.Windows.Forms.Control)this.rtResMerge);
-			((System.Windows.Forms.Control)(this)).Controls.Add((System.Windows.Forms.Control)this.dockSite3);
-			((System.Windows.Forms.Control)(this)).Controls.Add((System.Windows.Forms.Control)this.dockSite4);
-			((System.Windows.Forms.Control)(this)).Controls.Add((System.Windows.Forms.Control)this.dockSite5);
-			((System.Windows.Forms.Control)(this)).Controls.Add((System.Windows.Forms.Control)this.dockSite6);
-			((System.Windows.Forms.Control)(this)).Controls.Add((System.Windows.Forms.Control)this.dockSite7);
-			((System.Windows.Forms.Control)(this)).Controls.Add((System.Windows.Forms.Control)this.dockSite8);
+			this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 12F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.ClientSize = new System.Drawing.Size(696, 500);
+			this.Controls.Add(this.pnListRes);
+			this.Controls.Add(this.dockSite2);
+			this.Controls.Add(this.dockSite1);
+			this.Controls.Add(this.rtResMerge);
+			this.Controls.Add(this.dockSite3);
+			this.Controls.Add(this.dockSite4);
+			this.Controls.Add(this.dockSite5);
+			this.Controls.Add(this.dockSite6);
+			this.Controls.Add(this.dockSite7);
+			this.Controls.Add(this.dockSite8);
 			this.DoubleBuffered = true;
-			((System.Windows.Forms.Control)(this)).Name = "frmResource";
-			((System.Windows.Forms.Control)(this)).Text = "FullColor Image";
+			this.Name = "frmResource";
+			this.Text = "FullColor Image";
 			this.Shown +=  new System.EventHandler(this.frmResource_Shown);
-			((System.Windows.Forms.Control)(this.rtResMerge)).ResumeLayout(false);
-			((System.Windows.Forms.Control)(this.dockSite2)).ResumeLayout(false);
+			this.rtResMerge.ResumeLayout(false);
+			this.dockSite2.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.PreviewBar)).EndInit();
 			this.PreviewBar.ResumeLayout(false);
-			((System.Windows.Forms.Control)(this.PreView)).ResumeLayout(false);
-			((System.Windows.Forms.Control)(this.pnListRes)).ResumeLayout(false);
-			((System.Windows.Forms.Control)(this)).ResumeLayout(false);
+			this.PreView.ResumeLayout(false);
+			this.pnListRes.ResumeLayout(false);
+			this.ResumeLayout(false);
 		}
 		
 		protected void bnResAdd_Click(object sender, System.EventArgs e)
@@ -607,7 +607,7 @@ namespace GarviRenEditor
 			this.binViewer.SetBitmap(null);
 			this.binViewer.Invalidate();
 			
-			foreach (ListViewItem item in ((System.Windows.Forms.ListView)lvResource).CheckedItems) 
+			foreach (ListViewItem item in lvResource.CheckedItems) 
 			{
 				JalvaVia.Resource.GarviRenImage garviRenImage = item.Tag as JalvaVia.Resource.GarviRenImage;
 				if (garviRenImage != null) 
@@ -625,7 +625,7 @@ namespace GarviRenEditor
 
 		protected void bnSelectAll_Click(object sender, System.EventArgs e)
 		{
-			foreach (ListViewItem item in ((System.Windows.Forms.ListView)lvResource).Items) 
+			foreach (ListViewItem item in lvResource.Items) 
 			{
 				item.Checked = true;
 			}
@@ -633,7 +633,7 @@ namespace GarviRenEditor
 
 		protected void bnDeselect_Click(object sender, System.EventArgs e)
 		{
-			foreach (ListViewItem item in ((System.Windows.Forms.ListView)lvResource).Items) 
+			foreach (ListViewItem item in lvResource.Items) 
 			{
 				item.Checked = false;
 			}
