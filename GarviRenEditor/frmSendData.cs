@@ -72,7 +72,7 @@ namespace GarviRenEditor
             {
                 // 쓰레드가 살아 있으면
                 this.thBkgnd.Abort();
-                this.thBkgnd.Join((int)1000);
+                this.thBkgnd.Join(1000);
             }
 
             this.Close();
@@ -86,7 +86,7 @@ namespace GarviRenEditor
             this.thBkgnd = new Thread(delegate()
             {
                 // Trick for thread start fail
-                Thread.Sleep((int)10);
+                Thread.Sleep(10);
                 this.SendProcess();
                 return;
             });
@@ -141,7 +141,7 @@ namespace GarviRenEditor
 
             this.Invoke((MethodInvoker)delegate
             {
-                this.pbStep.Maximum = (int)100;
+                this.pbStep.Maximum = 100;
 
                 // Progress above 100 is clamped because setting Value past Maximum throws.
                 if (this.packet.SendProgress > 100)

@@ -250,7 +250,7 @@ namespace JalvaVia.Controls
 					// lets it show through.
 					if (overlay_bitmap != null)
 					{
-						using (TextureBrush brush = new TextureBrush ((Image) overlay_bitmap))
+						using (TextureBrush brush = new TextureBrush (overlay_bitmap))
 							memory_graph.FillRectangle (brush, px, py, w - 1, h - 1);
 					}
 

@@ -297,12 +297,12 @@ namespace JalvaVia.Ports
                         {
                             // Length is written as a 4-byte little-endian int, matching the
                             // receive parser.
-                            sendBuffer.AddRange(BitConverter.GetBytes((int)data.Length));
+                            sendBuffer.AddRange(BitConverter.GetBytes(data.Length));
                             sendBuffer.AddRange(data);
                         }
                         else
                         {
-                            sendBuffer.AddRange(BitConverter.GetBytes((int)0));
+                            sendBuffer.AddRange(BitConverter.GetBytes(0));
                         }
 
                         // Calculate checksums
