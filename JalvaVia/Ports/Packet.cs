@@ -31,7 +31,7 @@ namespace JalvaVia.Ports
         /// <summary>
         /// Int32.MaxValue used as a marker for ReadPacket to fall back to the Timeout property.
         /// </summary>
-        public const int INFINITE = 0x7FFFFFFF;
+        public const int INFINITE = int.MaxValue;
 
         /// <summary>
         /// Receive parser states in wire order: STX, command byte, 4-byte little-endian length,
@@ -57,7 +57,7 @@ namespace JalvaVia.Ports
         /// Start value until a packet has been parsed; it is overwritten by every received command
         /// byte.
         /// </summary>
-        private byte packetCommand = 0xFE;
+        private byte packetCommand = (byte)Command.Unknown;
         private byte packetCrc;
         private List<byte> sendBuffer;
         private Queue<PacketData> packetQueue;
