@@ -74,7 +74,7 @@ namespace JalvaVia.Ports
 
         public int Timeout { get; set; }
         
-        public int SendDataLendth { get; internal set; }
+        public int SendDataLength { get; internal set; }
         public int SendDataIndex { get; internal set; }
 
         [MonitoringDescription("PacketReceived")]
@@ -317,12 +317,12 @@ namespace JalvaVia.Ports
                     {
                         byte[] sendData = sendBuffer.ToArray();
                         SendDataIndex = 0;
-                        SendDataLendth = sendData.Length;
+                        SendDataLength = sendData.Length;
 
                         _thdWrite = new Thread(() => {
                             try
                             {
-                                while (SendDataIndex < SendDataLendth)
+                                while (SendDataIndex < SendDataLength)
                                 {
                                     // Writes in chunks no larger than the port buffer, so progress can
                                     // be reported between chunks.
