@@ -78,7 +78,7 @@ namespace GarviRenEditor
 
 			pnListRes.Dock = DockStyle.Fill;
 			bnResPreview.Checked = true;
-			bnResPreview.CheckedChanged += delegate(object param0, CheckBoxChangeEventArgs param1)
+			bnResPreview.CheckedChanged += delegate(object sender, CheckBoxChangeEventArgs e)
 				{
 					PreviewBar.Visible = bnResPreview.Checked;
 				};
