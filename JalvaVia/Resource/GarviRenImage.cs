@@ -112,24 +112,24 @@ namespace JalvaVia.Resource
         /// <returns>Image decoders filter string</returns>
         public static string SupportedImageDecodersFilter()
         {
-            var encoders = ImageCodecInfo.GetImageDecoders();
+            var decoders = ImageCodecInfo.GetImageDecoders();
 
-            var fileFormatsFilter = String.Join(";", encoders.Select(enc => enc.FilenameExtension)).ToLowerInvariant();
+            var fileFormatsFilter = String.Join(";", decoders.Select(decoder => decoder.FilenameExtension)).ToLowerInvariant();
             var extensionDescFilter = new StringBuilder(500).AppendFormat("Image files|{0}", fileFormatsFilter);
 
-            foreach (var enc in encoders)
+            foreach (var decoder in decoders)
             {
-                var extension = enc.FilenameExtension.ToLowerInvariant();
+                var extension = decoder.FilenameExtension.ToLowerInvariant();
 
                 string desc;
-                switch (enc.FormatDescription)
+                switch (decoder.FormatDescription)
                 {
                     case "BMP": desc = "Windows Bitmap"; break;
                     case "JPEG": desc = "JPEG file"; break;
                     case "GIF": desc = "Graphics Interchange Format"; break;
                     case "TIFF": desc = "Tagged Image File Format"; break;
                     case "PNG": desc = "Portable Network Graphics"; break;
-                    default: desc = enc.FormatDescription; break;
+                    default: desc = decoder.FormatDescription; break;
                 }
                 extensionDescFilter.AppendFormat("|{0}|{1}", desc, extension);
             }
