@@ -296,10 +296,10 @@ namespace JalvaVia.Resource
                 {
                     // Compresses the decoded 16bpp data; on success data holds the compressed form
                     // and bCompress marks it for GetBitmapData.
-                    byte[] rle = Compress();
-                    if (rle != null)
+                    byte[] compressed = Compress();
+                    if (compressed != null)
                     {
-                        data = rle;
+                        data = compressed;
                         bCompress = true;
                     }
                     else
@@ -390,10 +390,10 @@ namespace JalvaVia.Resource
                 // Whether to compress
                 if (compress)
                 {
-                    byte[] rle = Compress();
-                    if (rle != null)
+                    byte[] compressed = Compress();
+                    if (compressed != null)
                     {
-                        data = rle;
+                        data = compressed;
                         bCompress = true;
                     }
                     else
