@@ -16,7 +16,7 @@ namespace GarviRenEditor
 	public partial class frmResource : Office2007Form
 	{
 		protected const string szArc = "GZIP";
-		protected const int ProgressDelay = 1;
+		protected const int ProgressStep = 1;
 		protected Thread ThreadBkgnd;
 		protected ProgressBarItem m_Progress;
 		protected byte[] _defResource;
@@ -195,7 +195,7 @@ namespace GarviRenEditor
 			{
 				m_Progress.Minimum = 0;
 				m_Progress.Maximum = dlg.FileNames.Length;
-				m_Progress.Step = ProgressDelay;
+				m_Progress.Step = ProgressStep;
 				m_Progress.Value = 0;
 				ThreadBkgnd = new Thread(delegate()
 					{
@@ -240,7 +240,7 @@ namespace GarviRenEditor
 			{
 				m_Progress.Minimum = 0;
 				m_Progress.Maximum = lvResource.CheckedItems.Count;
-				m_Progress.Step = ProgressDelay;
+				m_Progress.Step = ProgressStep;
 				m_Progress.Value = 0;
 			}
 			ThreadBkgnd = new Thread(delegate()
@@ -308,7 +308,7 @@ namespace GarviRenEditor
 
 			m_Progress.Minimum = 0;
 			m_Progress.Maximum = filePaths.Length;
-			m_Progress.Step = ProgressDelay;
+			m_Progress.Step = ProgressStep;
 			m_Progress.Value = 0;
 			ThreadBkgnd = new Thread(delegate()
 				{
@@ -352,7 +352,7 @@ namespace GarviRenEditor
 			infoOffset += 4;
 			m_Progress.Minimum = 0;
 			m_Progress.Maximum = rsrcCount;
-			m_Progress.Step = ProgressDelay;
+			m_Progress.Step = ProgressStep;
 			m_Progress.Value = 0;
 			ThreadBkgnd = new Thread(delegate()
 				{
