@@ -244,8 +244,7 @@ namespace JalvaVia.Ports
                                 // without one does it queue for ReadPacket.
                                 if (PacketReceived != null)
                                 {
-                                    var e1 = new PacketReceivedEventArgs((Command)packetCommand, packetData.ToArray());
-                                    PacketReceived(this, e1);
+                                    PacketReceived(this, new PacketReceivedEventArgs((Command)packetCommand, packetData.ToArray()));
                                 }
                                 else
                                 {
